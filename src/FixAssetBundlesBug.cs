@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FixAssetBundlesBug : MonoBehaviour
+{
+	public Material[] materials;
+}

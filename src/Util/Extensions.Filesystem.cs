@@ -1,0 +1,9 @@
+namespace BRANOLIO.Util
+{
+    public enum FilterMethod
+    {
+        Contains,
+        StartsWith,
+        EndsWith,
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRANOLIO.Util
+{
+    public interface ITimer
+    {
+        float TimeSinceStartup { get; }
+    }
+}

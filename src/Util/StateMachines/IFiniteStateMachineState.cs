@@ -1,0 +1,9 @@
+namespace BRANOLIO.Util.StateMachines
+{
+    public interface IFiniteStateMachineState
+    {
+        void OnEnter();
+        void OnExit();
+        IFiniteStateMachineState OnUpdate(float deltaTime);
+    }
+}

@@ -1,0 +1,11 @@
+namespace BRANOLIO.Util.StateMachines
+{
+    public enum PushdownAutomatonTransitionType
+    {
+        None,
+        Push,
+        Pop,
+        Replace,
+        ClearHistory
+    }
+}
