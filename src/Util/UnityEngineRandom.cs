@@ -63,21 +63,21 @@ namespace BRANOLIO.Util {
       }
 
       // Save the current global seed flow
-      int seed = Random.seed;
+      int seed = UnityEngine.Random.seed;
       // Replace it with this class seed
-      Random.seed = _seed;
+      UnityEngine.Random.seed = _seed;
       // Random.Range with int bounds excludes the upper one, so each byte is 0 to 255.
       for ( int idx = 0; idx < buffer.Length; ++idx ) {
         // Unity does not seem to give the option
         // of filling up a byte array with random values.
         // 0-256, because Random.Range's maxValue
         // is exclusive
-        buffer[ idx ] = (byte) Random.Range( 0, byte.MaxValue + 1 );
+        buffer[ idx ] = (byte) UnityEngine.Random.Range( 0, byte.MaxValue + 1 );
       }
       // Save the seed so it can be re-used later
-      _seed = Random.seed;
+      _seed = UnityEngine.Random.seed;
       // Return the Unity seed to the original value
-      Random.seed = seed;
+      UnityEngine.Random.seed = seed;
     }
   }
 }

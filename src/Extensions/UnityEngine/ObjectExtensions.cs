@@ -510,6 +510,11 @@ namespace BRANOLIO.Extensions.UnityEngine
 			return Object.FindObjectOfType(t);
 		}
 		
+		public static T FindObjectOfType<T>() where T : Object
+		{
+			return Object.FindObjectOfType(typeof(T)) as T;
+		}
+		
 		public static T[] FindObjectsOfType<T>()  where T : Object
 		{
 			return Object.FindObjectsOfType(typeof(T)) as T[];

@@ -15,7 +15,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <param name="component">Component type</param>
 		public static Component Create(Type component)
 		{
-			return new GameObject().GetComponent(component, persistent: true);
+			return new GameObject().GetComponent(component, createIfNecessary: true);
 		}
 
 		/// <summary>
@@ -25,7 +25,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <param name="component">Component type</param>
 		public static Component Create(string name, Type component)
 		{
-			return new GameObject(name).GetComponent(component, persistent: true);
+			return new GameObject(name).GetComponent(component, createIfNecessary: true);
 		}
 
 		/// <summary>
@@ -38,7 +38,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <param name="component">Component type</param>
 		public static Component Create(string name, Vector3 localPosition, Quaternion localRotation, Vector3 localScale, Type component)
 		{
-			return GameObjectExtensions.Create(name, localPosition, localRotation, localScale).GetComponent(component, persistent: true);
+			return GameObjectExtensions.Create(name, localPosition, localRotation, localScale).GetComponent(component, createIfNecessary: true);
 		}
 
 		/// <summary>
