@@ -222,7 +222,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 			
 			if (gameObject != null)
 			{
-				if (!includeInactive && string.IsNullOrEmpty(childName))
+				if (!includeInactive && string.IsNullOrEmpty(childName) && !createIfNecessary)
 				{
 					return gameObject.GetComponentInChildren(type);
 				}
@@ -258,7 +258,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 			
 			if (gameObject != null)
 			{
-				if (!includeInactive && string.IsNullOrEmpty(childName))
+				if (!includeInactive && string.IsNullOrEmpty(childName) && !createIfNecessary)
 				{
 					return gameObject.GetComponentInChildren<T>();
 				}
