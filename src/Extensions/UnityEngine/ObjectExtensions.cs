@@ -305,7 +305,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 				}
 				else
 				{
-					Component[] components = gameObject.GetComponentsInParent(type);
+					Component[] components = gameObject.GetComponentsInParent(type, includeInactive);
 					
 					foreach (Component com in components)
 					{
@@ -336,7 +336,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 				}
 				else
 				{
-					T[] components = gameObject.GetComponentsInParent<T>();
+					T[] components = gameObject.GetComponentsInParent<T>(includeInactive);
 					
 					foreach (T com in components)
 					{
