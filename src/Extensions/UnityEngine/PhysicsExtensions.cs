@@ -63,7 +63,7 @@ namespace BRANOLIO.Extensions.UnityEngine
         public static readonly float Zeptometers_To_Meters = 0.000000000000000000001f;
         public static readonly float Yoctometers_To_Meters = 0.000000000000000000000001f;
 
-        public static readonly float Angstroms_To_Meters = Nanometers_To_Meters;
+        public static readonly float Angstroms_To_Meters = 0.0000000001f;
         public static readonly float Meters_To_Angstroms = 1f / Angstroms_To_Meters;
         public static readonly float Microns_To_Meters = Micrometers_To_Meters;
         public static readonly float Meters_To_Microns = 1f / Microns_To_Meters;
