@@ -31,7 +31,9 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <param name="layerMask">LayerMask instance</param>
 		public static string GetName(this LayerMask layerMask)
 		{
-			return LayerMask.LayerToName(layerMask.value);
+			int layer = 0;
+			while (layer < 32 && (layerMask.value & (1 << layer)) == 0) layer++;
+			return LayerMask.LayerToName(layer);
 		}
 
 		/// <summary>
@@ -83,7 +85,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <param name="layer">Layer name to be specified in the mask</param>
 		public static LayerMask Parse(string layerName)
 		{
-			return LayerMask.NameToLayer(layerName);
+			return LayerMaskExtensions.Parse(LayerMask.NameToLayer(layerName));
 		}
 
 		/// <summary>
