@@ -23,9 +23,10 @@ namespace BRANOLIO.Extensions.UnityEngine {
     /// <param name="v2">Another vector.</param>
     /// <returns>True if both vectors are parallel to each other, otherwise false.</returns>
     public static bool IsParallelTo( this Vector2 v1, Vector2 v2 ) {
-      // The absolute dot product of the unit directions is 1 exactly when they point the same or
-      // the opposite way; e.g. (2,0) and (-4,0) give |-1| = 1 and return true.
-      return Mathf.Approximately( Mathf.Abs( Vector2.Dot( v1.normalized, v2.normalized ) ), 1f );
+      // Expects unit-length inputs, since the absolute dot product of two unit vectors is 1
+      // exactly when they point the same or the opposite way; e.g. (1,0) and (-1,0) give |-1| = 1
+      // and return true, while (2,0) and (4,0) give 8 and return false.
+      return Mathf.Approximately( Mathf.Abs( Vector2.Dot( v1, v2 ) ), 1f );
     }
 
     /// <summary>Projects this instance on another vector.</summary>
@@ -33,9 +34,10 @@ namespace BRANOLIO.Extensions.UnityEngine {
     /// <param name="v2">Another vector.</param>
     /// <returns>A new vector which represents the projection of this instance on the other vector.</returns>
     public static Vector2 ProjectOn( this Vector2 v1, Vector2 v2 ) {
-      // The unit direction of v2 is scaled by the scalar projection on it, whatever the length of
-      // v2; e.g. v1 = (3,4) and v2 = (2,0) give (3,0).
-      return v2.normalized * Vector2.Dot( v1, v2.normalized );
+      // The unit direction of v2 is scaled by the dot product with v2 as given, so the length
+      // equals the scalar projection when v2 has length 1; e.g. v1 = (3,4) and v2 = (1,0) give
+      // (3,0).
+      return v2.normalized * Vector2.Dot( v1, v2 );
     }
 
     /// <summary>Reflects this instance by casting it on a surface defined by the given normal.</summary>
