@@ -30,6 +30,7 @@ namespace BRANOLIO.Util.Pooling
                 for (int i = 0; i < minPoolSize; i++)
                 {
                     _availableObjects.Add(instanceCreation());
+                    _availableObjects[i]?.Pool = this;
                 }
             }
         }

@@ -13,18 +13,13 @@ namespace BRANOLIO.Util.Pooling
                 throw new ArgumentNullException("data");
             }
 
-            if (pool == null)
-            {
-                throw new ArgumentNullException("pool");
-            }
-
             Data = data;
             Pool = pool;
         }
 
         public bool Active { get; private set; }
         public T Data { get; private set; }
-        public Pool<T> Pool { get; private set; }
+        public Pool<T> Pool { get; internal set; }
 
         public virtual void OnRetrieved()
         {
