@@ -67,7 +67,7 @@ namespace BRANOLIO.Util.Pooling
         {
             if (!_disposed)
             {
-                if (Data != null && Pool != null)
+                if (Active && Data != null && Pool != null)
                 {
                     try
                     {
