@@ -62,7 +62,7 @@ namespace BRANOLIO.Util.StateMachines
                 //Execute the "OnEnter" method from the next state,
                 //and check if another transition is needed.
                 PushdownAutomatonTransition newTransition;
-                newTransition = _states.Peek().OnEnter();
+                newTransition = _states.Count > 0 ? _states.Peek().OnEnter() : null;
 
                 if (newTransition != null)
                 {
