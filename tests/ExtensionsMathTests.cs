@@ -101,8 +101,8 @@ namespace BRANOLIO.Tests
 		[Fact]
 		public void MathfExtensionsMeasureAndNormaliseAngles()
 		{
-			Assert.Equal(90f, MathfExtensions.Angle(new Vector3(1f, 0f, 0f), Vector3.up, Vector3.forward), 4);
-			Assert.Equal(-90f, MathfExtensions.Angle(new Vector3(1f, 0f, 0f), Vector3.up, -Vector3.forward), 4);
+			Assert.Equal(90f, MathfExtensions.Angle(new Vector3(1f, 0f, 0f), new Vector3(0f, 1f, 0f), Vector3.forward), 4);
+			Assert.Equal(-90f, MathfExtensions.Angle(new Vector3(1f, 0f, 0f), new Vector3(0f, 1f, 0f), -Vector3.forward), 4);
 			Assert.Equal(270f, MathfExtensions.NormalizeAngle(-450f));
 			Assert.Equal(-90f, MathfExtensions.NormalizeAngle180(630f));
 			Assert.Equal(180f, MathfExtensions.NormalizeAngle180(-180f));
@@ -126,7 +126,7 @@ namespace BRANOLIO.Tests
 			Assert.False(new Vector2(0.6f, 0.8f).IsParallelTo(new Vector2(1f, 0f)));
 			Assert.True(new Vector3(0f, 0f, 1f).IsParallelTo(new Vector3(0f, 0f, -1f)));
 			Assert.True(new Vector4(2f, 0f, 0f, 0f).IsOrthogonalTo(new Vector4(0f, 0f, 0f, 5f)));
-			Assert.False(Vector3Extensions.AreOrthonormal(new Vector3(2f, 0f, 0f), Vector3.up));
+			Assert.False(Vector3Extensions.AreOrthonormal(new Vector3(2f, 0f, 0f), new Vector3(0f, 1f, 0f)));
 			Assert.True(Vector2Extensions.AreOrthonormal(new Vector2(1f, 0f), new Vector2(0f, -1f)));
 			Assert.Equal(new Vector2(3f, 0f), new Vector2(3f, 4f).ProjectOn(new Vector2(1f, 0f)));
 			Assert.Equal(new Vector2(1f, 1f), new Vector2(1f, -1f).ReflectOn(new Vector2(0f, 2f)));

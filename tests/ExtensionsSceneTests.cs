@@ -6,7 +6,7 @@ namespace BRANOLIO.Tests
 {
 	public class ExtensionsSceneTests : SceneTest
 	{
-		private static readonly Quaternion Turn = Quaternion.AngleAxis(90f, Vector3.up);
+		private static readonly Quaternion Turn = Quaternion.AngleAxis(90f, new Vector3(0f, 1f, 0f));
 
 		private static void Near(Vector3 expected, Vector3 actual)
 		{
@@ -16,7 +16,7 @@ namespace BRANOLIO.Tests
 		private static void Near(Quaternion expected, Quaternion actual)
 		{
 			Near(expected * Vector3.forward, actual * Vector3.forward);
-			Near(expected * Vector3.up, actual * Vector3.up);
+			Near(expected * new Vector3(0f, 1f, 0f), actual * new Vector3(0f, 1f, 0f));
 		}
 
 		[Fact]

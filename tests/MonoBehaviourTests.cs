@@ -159,7 +159,7 @@ namespace BRANOLIO.Tests
 		{
 			Transform parent = new GameObject("Parent").transform;
 			parent.position = new Vector3(5f, 0f, 0f);
-			Quaternion rotation = Quaternion.AngleAxis(90f, Vector3.up);
+			Quaternion rotation = Quaternion.AngleAxis(90f, new Vector3(0f, 1f, 0f));
 
 			Label child = Label.Instantiate<Label>("child", parent, Vector3.one, rotation, new Vector3(2f, 2f, 2f));
 			Label root = Label.Instantiate<Label>("root");

@@ -102,13 +102,7 @@ namespace UnityEngine
 	{
 		public ComputeBuffer(int count, int stride)
 		{
-			this.count = count;
-			this.stride = stride;
 		}
-
-		public int count { get; private set; }
-
-		public int stride { get; private set; }
 	}
 
 	public class Mesh : Object
