@@ -102,7 +102,7 @@ namespace BRANOLIO.Tests
 		public void MathfExtensionsMeasureAndNormaliseAngles()
 		{
 			Assert.Equal(90f, MathfExtensions.Angle(new Vector3(1f, 0f, 0f), new Vector3(0f, 1f, 0f), Vector3.forward), 4);
-			Assert.Equal(-90f, MathfExtensions.Angle(new Vector3(1f, 0f, 0f), new Vector3(0f, 1f, 0f), -Vector3.forward), 4);
+			Assert.Equal(-90f, MathfExtensions.Angle(new Vector3(1f, 0f, 0f), new Vector3(0f, 1f, 0f), new Vector3(0f, 0f, -1f)), 4);
 			Assert.Equal(270f, MathfExtensions.NormalizeAngle(-450f));
 			Assert.Equal(-90f, MathfExtensions.NormalizeAngle180(630f));
 			Assert.Equal(180f, MathfExtensions.NormalizeAngle180(-180f));
