@@ -26,6 +26,7 @@ public abstract class MonoBehaviourSingleton<T> : MonoBehaviour
                 if (_instance == null)
 				{
 					_instance = new GameObject(typeof(T).ToString(), typeof(T)).GetComponent<T>();
+					return _instance;
 				}
 
 				DontDestroyOnLoad(_instance);

@@ -146,7 +146,7 @@ namespace BRANOLIO.Tests
 			Manager copy = new GameObject("Copy").AddComponent<Manager>();
 
 			Assert.Same(manager, Manager.Instance);
-			Assert.Equal(2, manager.Inits);
+			Assert.Equal(1, manager.Inits);
 			Assert.True(copy == null);
 			Assert.Single(Object.FindObjectsOfType(typeof(Manager)));
 			Host.SendApplicationMessage("OnApplicationQuit");

@@ -30,7 +30,10 @@ namespace BRANOLIO.Util.Pooling
                 for (int i = 0; i < minPoolSize; i++)
                 {
                     _availableObjects.Add(instanceCreation());
-                    _availableObjects[i]?.Pool = this;
+                    if (_availableObjects[i] != null)
+                    {
+                        _availableObjects[i].Pool = this;
+                    }
                 }
             }
         }
