@@ -12,6 +12,8 @@ namespace BRANOLIO.Tests
 		{
 			public static int Count;
 			public static string Name { get; set; }
+			public static object Owner { get; set; }
+			public int? Lives { get; set; }
 			public int Field;
 			public float Property { get; set; }
 
@@ -31,6 +33,8 @@ namespace BRANOLIO.Tests
 			type.GetInstanceAction<int>(target, "Bump")(4);
 			type.GetInstanceFieldSetter<int>(target, "Field")(type.GetInstanceFieldGetter<int>(target, "Field")() + 1);
 			type.GetInstancePropertySetter<float>(target, "Property")(1.5f);
+			type.GetInstancePropertySetter<int?>(target, "Lives")(3);
+			Assert.Equal(3, target.Lives);
 			Assert.Equal(5, target.Field);
 			Assert.Equal(1.5f, type.GetInstancePropertyGetter<float>(target, "Property")());
 
@@ -41,6 +45,8 @@ namespace BRANOLIO.Tests
 			Assert.Equal(0, Target.Count);
 			type.GetStaticPropertySetter<string>("Name")("n");
 			Assert.Equal("n", type.GetStaticPropertyGetter<string>("Name")());
+			type.GetStaticPropertySetter<Target>("Owner")(target);
+			Assert.Same(target, Target.Owner);
 		}
 
 		[Fact]
@@ -63,6 +69,7 @@ namespace BRANOLIO.Tests
 			Assert.Equal("01:02:03", TimeExtensions.ToString(3723.456f, false));
 			Assert.Equal(3723.456f, TimeExtensions.FromString("01:02:03.456"), 3);
 			Assert.Equal(3723f, TimeExtensions.FromString("01:02:03"));
+			Assert.Equal(62.5f, TimeExtensions.FromString("01:02.500", TimeExtensions.LAP_TIME_FORMAT));
 		}
 
 		[Fact]
@@ -71,7 +78,7 @@ namespace BRANOLIO.Tests
 			Assert.Equal("Infinity", TimeExtensions.ToString(float.PositiveInfinity));
 			Assert.Equal("Undefined", TimeExtensions.ToString(float.NaN));
 			Assert.Equal("Undefined", TimeExtensions.ToString(-1f));
-			Assert.Equal(0f, TimeExtensions.FromString("Undefined"));
+			Assert.True(float.IsNaN(TimeExtensions.FromString("Undefined")));
 		}
 
 		[Fact]
@@ -120,7 +127,7 @@ namespace BRANOLIO.Tests
 		}
 
 		[Fact]
-		public void VectorTestsAndProjectionOnUnitVectors()
+		public void VectorTestsProjectionAndReflection()
 		{
 			Assert.True(new Vector2(1f, 0f).IsParallelTo(new Vector2(-1f, 0f)));
 			Assert.False(new Vector2(0.6f, 0.8f).IsParallelTo(new Vector2(1f, 0f)));
@@ -128,7 +135,7 @@ namespace BRANOLIO.Tests
 			Assert.True(new Vector4(2f, 0f, 0f, 0f).IsOrthogonalTo(new Vector4(0f, 0f, 0f, 5f)));
 			Assert.False(Vector3Extensions.AreOrthonormal(new Vector3(2f, 0f, 0f), new Vector3(0f, 1f, 0f)));
 			Assert.True(Vector2Extensions.AreOrthonormal(new Vector2(1f, 0f), new Vector2(0f, -1f)));
-			Assert.Equal(new Vector2(3f, 0f), new Vector2(3f, 4f).ProjectOn(new Vector2(1f, 0f)));
+			Assert.Equal(new Vector2(3f, 0f), new Vector2(3f, 4f).ProjectOn(new Vector2(2f, 0f)));
 			Assert.Equal(new Vector2(1f, 1f), new Vector2(1f, -1f).ReflectOn(new Vector2(0f, 2f)));
 		}
 
@@ -163,6 +170,7 @@ namespace BRANOLIO.Tests
 			Assert.Equal(16, mask.Intersect(LayerMaskExtensions.Parse(4)).value);
 			Assert.Equal(~48, mask.Invert().value);
 			Assert.Equal(-1, LayerMaskExtensions.Parse(new[] { 4, -1 }).value);
+			Assert.Equal(17, LayerMaskExtensions.Parse(new[] { 0, 4 }).value);
 		}
 
 		[Fact]
@@ -170,6 +178,8 @@ namespace BRANOLIO.Tests
 		{
 			Assert.Equal(16, LayerMaskExtensions.Parse("Water").value);
 			Assert.Equal(48, LayerMaskExtensions.Parse(new[] { "Water", "UI" }).value);
+			Assert.Equal(1, LayerMaskExtensions.Parse("Default").value);
+			Assert.Equal(0, LayerMaskExtensions.Parse("Nowhere").value);
 			Assert.Equal("Water", LayerMaskExtensions.Parse(new[] { 5, 4 }).GetName());
 		}
 

@@ -193,7 +193,7 @@ namespace BRANOLIO.Tests
 			GameObject hidden = child.CreateChild("Hidden");
 			hidden.SetActive(false);
 
-			root.SetLayersRecursively(5, applyOnlyToChildren: true);
+			root.SetLayersRecursively(LayerMaskExtensions.Parse("UI"), applyOnlyToChildren: true);
 			root.SetTagRecursively("Player", includeInactive: true);
 
 			Assert.Equal(new[] { 0, 5, 0 }, new[] { root.layer, child.layer, hidden.layer });

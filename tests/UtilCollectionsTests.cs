@@ -69,6 +69,7 @@ namespace BRANOLIO.Tests
 			second.Enqueue(4, "c");
 
 			Assert.Equal("5a,4c", Contents(Queue.Merge(null, second)));
+			Assert.Equal("5a,4c", Contents(Queue.Merge(second, null, descending, false)));
 			Assert.Equal("8b,5a,4c", Contents(Queue.Merge(first, second)));
 			Assert.Equal("8b,2a", Contents(first));
 			Assert.Throws<InvalidOperationException>(() => Queue.Merge(first, new Queue(Comparer<int>.Default, false)));

@@ -129,7 +129,7 @@ namespace UnityEngine
 
 			foreach (Type type in components)
 			{
-				if (type != null) AddComponent(type);
+				AddComponent(type);
 			}
 		}
 
@@ -166,7 +166,7 @@ namespace UnityEngine
 		/// <summary>Adds a component; it gets Awake at once if this object is active.</summary>
 		public Component AddComponent(Type componentType)
 		{
-			if (componentType == null) return null;
+			if (componentType == null) throw new ArgumentNullException("componentType");
 
 			Component component = (Component)Activator.CreateInstance(componentType, true);
 			component._gameObject = this;

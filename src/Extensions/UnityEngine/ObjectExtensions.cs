@@ -63,7 +63,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 		
 		public static GameObject CreateChild(this Object obj, string name, Vector3 position, Quaternion rotation, Vector3 scale)
 		{
-			return CreateChild(obj, name, position, rotation, scale, new Type[] { null });
+			return CreateChild(obj, name, position, rotation, scale, new Type[0]);
 		}
 		
 		public static GameObject CreateChild(this Object obj, params Type[] childComponents)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace BRANOLIO.Extensions.UnityEngine {
@@ -19,10 +20,12 @@ namespace BRANOLIO.Extensions.UnityEngine {
         ///  Parses a formatted time into an amount of seconds.
         /// </summary>
         /// <param name = "time">Formatted time.</param>
-        /// <returns>Time in seconds.</returns>
+        /// <param name = "format">Format of the time; its milliseconds may be left out.</param>
+        /// <returns>Time in seconds, or NaN when the time does not match the format.</returns>
         public static float FromString(String time, String format) {
             DateTime timeString = new DateTime(0);
-            DateTime.TryParse(time, out timeString);
+            if (!DateTime.TryParseExact(time, format.Replace('f', 'F'), CultureInfo.InvariantCulture, DateTimeStyles.None, out timeString))
+                return float.NaN;
             return (timeString.Hour * 3600) + (timeString.Minute * 60) + timeString.Second + (timeString.Millisecond / 1000.0f);
         }/// <summary>
          ///  Formats the time to an approximated miliseconds format.

@@ -19,9 +19,11 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <remarks>Since Unity may be compiled with a LayerMask selection, this extension uses a LayerMask as the parameter for a layer</remarks>
 		public static void SetLayersRecursively(this GameObject gameObject, LayerMask layers, bool includeInactive = false, bool applyOnlyToChildren = false)
 		{
+			int layer = 0;
+			while (layer < 32 && (layers.value & (1 << layer)) == 0) layer++;
 			foreach (var child in gameObject.GetChildrenGameObjectsRecursively(includeInactive))
 			{
-				if (!applyOnlyToChildren || gameObject != child) child.layer = layers;
+				if (!applyOnlyToChildren || gameObject != child) child.layer = layer;
 			}
 		}
 		

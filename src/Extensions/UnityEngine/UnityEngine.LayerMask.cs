@@ -12,7 +12,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 		#region Fields
 		public static int AllLayers = -1;
 		public static LayerMask All = LayerMaskExtensions.Parse(-1);
-		public static int None = (int) LayerMaskExtensions.Parse(0);
+		public static int None = 0;
 		#endregion
 		
 		/// <summary>
@@ -74,7 +74,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 			foreach (int layer in layers)
 			{
 				if (layer == LayerMaskExtensions.AllLayers) return LayerMaskExtensions.AllLayers;
-				else if (layer > 0) s = s.Combine(1 << layer);
+				else if (layer >= 0) s = s.Combine(1 << layer);
 			}
 			return s;
 		}
@@ -85,7 +85,8 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <param name="layer">Layer name to be specified in the mask</param>
 		public static LayerMask Parse(string layerName)
 		{
-			return LayerMaskExtensions.Parse(LayerMask.NameToLayer(layerName));
+			int layer = LayerMask.NameToLayer(layerName);
+			return layer < 0 ? (LayerMask) 0 : LayerMaskExtensions.Parse(layer);
 		}
 
 		/// <summary>

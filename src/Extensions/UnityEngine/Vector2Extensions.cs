@@ -34,10 +34,9 @@ namespace BRANOLIO.Extensions.UnityEngine {
     /// <param name="v2">Another vector.</param>
     /// <returns>A new vector which represents the projection of this instance on the other vector.</returns>
     public static Vector2 ProjectOn( this Vector2 v1, Vector2 v2 ) {
-      // The unit direction of v2 is scaled by the dot product with v2 as given, so the length
-      // equals the scalar projection when v2 has length 1; e.g. v1 = (3,4) and v2 = (1,0) give
-      // (3,0).
-      return v2.normalized * Vector2.Dot( v1, v2 );
+      // The unit direction of v2 is scaled by the scalar projection, the dot product with that
+      // unit direction; e.g. v1 = (3,4) and v2 = (2,0) give (3,0).
+      return v2.normalized * Vector2.Dot( v1, v2.normalized );
     }
 
     /// <summary>Reflects this instance by casting it on a surface defined by the given normal.</summary>

@@ -471,8 +471,14 @@ namespace BRANOLIO.Util.Collections
             }
 
             PriorityQueue<TPriority, TValue> priorityQueue = new PriorityQueue<TPriority, TValue>(comparer, allowDuplicatedValues);
-            priorityQueue.Enqueue(queue1);
-            priorityQueue.Enqueue(queue2);
+            if (queue1 != null)
+            {
+                priorityQueue.Enqueue(queue1);
+            }
+            if (queue2 != null)
+            {
+                priorityQueue.Enqueue(queue2);
+            }
             return priorityQueue;
         }
     }

@@ -354,7 +354,7 @@ namespace BRANOLIO.Extensions.System.Reflection {
       var property = type.GetProperty(propertyName, PublicInstanceFlags);
 
       return property == null ? null : new Action<T>(parameter => {
-        property.SetValue(instance, Convert.ChangeType(parameter, property.PropertyType), null);
+        property.SetValue(instance, parameter == null || property.PropertyType.IsInstanceOfType(parameter) ? parameter : Convert.ChangeType(parameter, property.PropertyType), null);
       });
     }
 
@@ -670,7 +670,7 @@ namespace BRANOLIO.Extensions.System.Reflection {
       var property = type.GetProperty(propertyName, PublicStaticFlags);
 
       return property == null ? null : new Action<T>(parameter => {
-        property.SetValue(null, Convert.ChangeType(parameter, property.PropertyType), null);
+        property.SetValue(null, parameter == null || property.PropertyType.IsInstanceOfType(parameter) ? parameter : Convert.ChangeType(parameter, property.PropertyType), null);
       });
     }
 
