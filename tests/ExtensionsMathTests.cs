@@ -129,9 +129,9 @@ namespace BRANOLIO.Tests
 		[Fact]
 		public void VectorTestsProjectionAndReflection()
 		{
-			Assert.True(new Vector2(1f, 0f).IsParallelTo(new Vector2(-1f, 0f)));
+			Assert.True(new Vector2(2f, 0f).IsParallelTo(new Vector2(-4f, 0f)));
 			Assert.False(new Vector2(0.6f, 0.8f).IsParallelTo(new Vector2(1f, 0f)));
-			Assert.True(new Vector3(0f, 0f, 1f).IsParallelTo(new Vector3(0f, 0f, -1f)));
+			Assert.True(new Vector3(0f, 0f, 3f).IsParallelTo(new Vector3(0f, 0f, -1f)));
 			Assert.True(new Vector4(2f, 0f, 0f, 0f).IsOrthogonalTo(new Vector4(0f, 0f, 0f, 5f)));
 			Assert.False(Vector3Extensions.AreOrthonormal(new Vector3(2f, 0f, 0f), new Vector3(0f, 1f, 0f)));
 			Assert.True(Vector2Extensions.AreOrthonormal(new Vector2(1f, 0f), new Vector2(0f, -1f)));

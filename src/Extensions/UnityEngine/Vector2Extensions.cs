@@ -23,10 +23,9 @@ namespace BRANOLIO.Extensions.UnityEngine {
     /// <param name="v2">Another vector.</param>
     /// <returns>True if both vectors are parallel to each other, otherwise false.</returns>
     public static bool IsParallelTo( this Vector2 v1, Vector2 v2 ) {
-      // Expects unit-length inputs, since the absolute dot product of two unit vectors is 1
-      // exactly when they point the same or the opposite way; e.g. (1,0) and (-1,0) give |-1| = 1
-      // and return true, while (2,0) and (4,0) give 8 and return false.
-      return Mathf.Approximately( Mathf.Abs( Vector2.Dot( v1, v2 ) ), 1f );
+      // The absolute dot product of the unit directions is 1 exactly when they point the same or
+      // the opposite way; e.g. (2,0) and (-4,0) give |-1| = 1 and return true.
+      return Mathf.Approximately( Mathf.Abs( Vector2.Dot( v1.normalized, v2.normalized ) ), 1f );
     }
 
     /// <summary>Projects this instance on another vector.</summary>

@@ -22,9 +22,9 @@ namespace BRANOLIO.Extensions.UnityEngine {
     /// <param name="v2">Another vector.</param>
     /// <returns>True if both vectors are parallel to each other, otherwise false.</returns>
     public static bool IsParallelTo( this Vector3 v1, Vector3 v2 ) {
-      // Expects unit-length inputs; only then does an absolute dot product of about 1 mean the
-      // same or the opposite direction, e.g. (0,0,1) and (0,0,-1) return true.
-      return Mathf.Approximately( Mathf.Abs( Vector3.Dot( v1, v2 ) ), 1f );
+      // An absolute dot product of the unit directions of about 1 means the same or the opposite
+      // direction, e.g. (0,0,3) and (0,0,-1) return true.
+      return Mathf.Approximately( Mathf.Abs( Vector3.Dot( v1.normalized, v2.normalized ) ), 1f );
     }
 
     /// <summary>Gets a Vector2 with the same X and Y values of this vector.</summary>
