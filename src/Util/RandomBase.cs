@@ -52,11 +52,11 @@ namespace BRANOLIO.Util {
     protected RandomBase( int bufferSize ) {
       // Any requested size of 8 bytes or less is replaced by 1024, so the buffer always holds more
       // than one unsigned long; e.g. 0 from the default constructor gives 1024.
-      const int INT_SIZE = 8;
+      const int ULONG_SIZE = 8;
       // Correct possible incorrect sizes
-      if ( bufferSize <= INT_SIZE ) {
+      if ( bufferSize <= ULONG_SIZE ) {
         // Default buffer to 128 * bytes needed to contain a ulong as a max value
-        bufferSize = 128 * INT_SIZE;
+        bufferSize = 128 * ULONG_SIZE;
       }
       _buffer = new byte[ bufferSize ];
       // Starting the offset at the end makes the first read refill the buffer before any bytes are
@@ -360,9 +360,9 @@ namespace BRANOLIO.Util {
       // the rotation turns by twice angle about axis.
       Vector3 axis = NextVector3();
       float angle = NextFloat(0f, 2f * Mathf.PI);
-      float s = Mathf.Cos(angle);
-      float x = Mathf.Sin(angle);
-      return new Quaternion(axis.x * x, axis.y * x, axis.z * x, s);
+      float cos = Mathf.Cos(angle);
+      float sin = Mathf.Sin(angle);
+      return new Quaternion(axis.x * sin, axis.y * sin, axis.z * sin, cos);
     }
 
     /// <summary>Returns a random axis.</summary>
@@ -371,19 +371,18 @@ namespace BRANOLIO.Util {
     {
       // Draws a unit vector whose azimuth is uniform in [0, 2π) and whose Z component is uniform
       // in [-1, 1); a uniform height over that range spreads points evenly over the sphere's area.
-      float angle1 = NextFloat(0f, 2f * Mathf.PI);
-      float x1 = Mathf.Sin(angle1);
-      float y1 = Mathf.Cos(angle1);
+      float azimuth = NextFloat(0f, 2f * Mathf.PI);
+      float x1 = Mathf.Sin(azimuth);
+      float y1 = Mathf.Cos(azimuth);
 
-      float angle2 = NextFloat(-1f, 1f);
-      float angle3 = Mathf.Asin(angle2);
+      float z = NextFloat(-1f, 1f);
+      float latitude = Mathf.Asin(z);
       // cos(asin(z)) equals sqrt(1 - z²), the radius of the circle at height z, so x² + y² + z² =
       // 1; e.g. z = 0 gives a point on the equator and z = -1 gives (0,0,-1).
-      float x2 = Mathf.Cos(angle3);
+      float radius = Mathf.Cos(latitude);
 
-      float x = x1 * x2;
-      float y = y1 * x2;
-      float z = angle2;
+      float x = x1 * radius;
+      float y = y1 * radius;
 
       return new Vector3(x, y, z); 
     }

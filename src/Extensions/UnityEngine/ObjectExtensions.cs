@@ -125,9 +125,9 @@ namespace BRANOLIO.Extensions.UnityEngine
 			
 			if (gameObject != null)
 			{
-				Transform[] childTransformes	= gameObject.GetComponentsInChildren<Transform>(includeInactive);
+				Transform[] childTransforms	= gameObject.GetComponentsInChildren<Transform>(includeInactive);
 				
-				foreach (Transform transform in childTransformes)
+				foreach (Transform transform in childTransforms)
 				{
 					childObjects.Add(transform.gameObject);
 				}
@@ -147,9 +147,9 @@ namespace BRANOLIO.Extensions.UnityEngine
 			
 			if (gameObject != null)
 			{
-				Transform[] childTransformes	= gameObject.GetComponentsInChildren<Transform>(includeInactive);
+				Transform[] childTransforms	= gameObject.GetComponentsInChildren<Transform>(includeInactive);
 				
-				foreach (Transform transform in childTransformes)
+				foreach (Transform transform in childTransforms)
 				{
 					childObjects.Add(transform);
 				}

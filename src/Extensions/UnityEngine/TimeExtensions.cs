@@ -23,10 +23,10 @@ namespace BRANOLIO.Extensions.UnityEngine {
         /// <param name = "format">Format of the time; its milliseconds may be left out.</param>
         /// <returns>Time in seconds, or NaN when the time does not match the format.</returns>
         public static float FromString(String time, String format) {
-            DateTime timeString = new DateTime(0);
-            if (!DateTime.TryParseExact(time, format.Replace('f', 'F'), CultureInfo.InvariantCulture, DateTimeStyles.None, out timeString))
+            DateTime parsedTime;
+            if (!DateTime.TryParseExact(time, format.Replace('f', 'F'), CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedTime))
                 return float.NaN;
-            return (timeString.Hour * 3600) + (timeString.Minute * 60) + timeString.Second + (timeString.Millisecond / 1000.0f);
+            return (parsedTime.Hour * 3600) + (parsedTime.Minute * 60) + parsedTime.Second + (parsedTime.Millisecond / 1000.0f);
         }/// <summary>
          ///  Formats the time to an approximated miliseconds format.
          /// </summary>

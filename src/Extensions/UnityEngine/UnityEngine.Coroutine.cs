@@ -22,12 +22,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		{
 			if (routine != null && parameters != null)
 			{
-				var enumerator = new List<IEnumerator>();
+				var routines = new List<IEnumerator>();
 				foreach (T parameter in parameters)
 				{
-					enumerator.Add(routine(parameter));
+					routines.Add(routine(parameter));
 				}
-				return CoroutineExtensions.ParallelCoroutines(enumerator.ToArray());	
+				return CoroutineExtensions.ParallelCoroutines(routines.ToArray());	
 			}
 			return null;
 		}
@@ -42,12 +42,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		{
 			if (routine != null && parameters != null)
 			{
-				var enumerator = new List<IEnumerator>();
+				var routines = new List<IEnumerator>();
 				foreach (T parameter in parameters)
 				{
-					enumerator.Add(routine(parameter));
+					routines.Add(routine(parameter));
 				}
-				return CoroutineExtensions.QueueCoroutines(enumerator.ToArray());
+				return CoroutineExtensions.QueueCoroutines(routines.ToArray());
 			}
 			return null;
 		}

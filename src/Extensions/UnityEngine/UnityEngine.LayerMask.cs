@@ -70,13 +70,13 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <param name="layers">Layers to be specified in the mask</param>
 		public static LayerMask Parse(IEnumerable<int> layers)
 		{
-			LayerMask s = 0;
+			LayerMask mask = 0;
 			foreach (int layer in layers)
 			{
 				if (layer == LayerMaskExtensions.AllLayers) return LayerMaskExtensions.AllLayers;
-				else if (layer >= 0) s = s.Combine(1 << layer);
+				else if (layer >= 0) mask = mask.Combine(1 << layer);
 			}
-			return s;
+			return mask;
 		}
 
 		/// <summary>
@@ -95,12 +95,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <param name="layers">Layer names to be specified in the mask</param>
 		public static LayerMask Parse(IEnumerable<string> layerNames)
 		{
-			LayerMask s = 0;
+			LayerMask mask = 0;
 			foreach (string layerName in layerNames)
 			{
-				s = s.Combine(LayerMaskExtensions.Parse(layerName));
+				mask = mask.Combine(LayerMaskExtensions.Parse(layerName));
 			}
-			return s;
+			return mask;
 		}
 	}
 }

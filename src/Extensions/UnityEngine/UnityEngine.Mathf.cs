@@ -32,19 +32,19 @@ namespace BRANOLIO.Extensions.UnityEngine
 		/// <param name="to">Maximum bounds for the range</param>
 		public static float ClampAngle(float angle, float from, float to)
 		{
-			var a = NormalizeAngle(angle);
-			var b = NormalizeAngle(from);
-			var c = NormalizeAngle(to);
+			var normalizedAngle = NormalizeAngle(angle);
+			var normalizedFrom = NormalizeAngle(from);
+			var normalizedTo = NormalizeAngle(to);
 
-			if (b <= c)
+			if (normalizedFrom <= normalizedTo)
 			{
-				if (a.IsBetween(b, c)) return a;
-				return GetNearestAngle(a, new float[] { b, c });
+				if (normalizedAngle.IsBetween(normalizedFrom, normalizedTo)) return normalizedAngle;
+				return GetNearestAngle(normalizedAngle, new float[] { normalizedFrom, normalizedTo });
 			}
 			else
 			{
-				if (!a.IsBetween(b, c, false)) return a;
-				return GetNearestAngle(a, new float[] { b, c });
+				if (!normalizedAngle.IsBetween(normalizedFrom, normalizedTo, false)) return normalizedAngle;
+				return GetNearestAngle(normalizedAngle, new float[] { normalizedFrom, normalizedTo });
 			}
 		}
 

@@ -45,8 +45,8 @@ namespace BRANOLIO.Extensions.UnityEngine {
     public static Vector2 ReflectOn( this Vector2 v, Vector2 normal ) {
       // Normalizing first makes the formula v - 2(v·n)n independent of the normal's length; e.g. v
       // = (1,-1) and normal = (0,2) give n = (0,1), v·n = -1 and a result of (1,1).
-      Vector2 normal2 = normal.normalized;
-      return v - 2f * Vector2.Dot( v, normal2 ) * normal2;
+      Vector2 unitNormal = normal.normalized;
+      return v - 2f * Vector2.Dot( v, unitNormal ) * unitNormal;
     }
 
     /// <summary>Rotates this vector by a certain amount of degrees.</summary>

@@ -188,8 +188,8 @@ namespace BRANOLIO.Util.Logger
             // null or empty message gives just "X", and empty exception text gives just the
             // message.
             var msg      = message == null ? string.Empty : message.ToString();
-            var exeError = e.GenerateLog();
-            return msg + (string.IsNullOrEmpty(msg) || string.IsNullOrEmpty(exeError) ? string.Empty : "\n\n") + exeError;
+            var exceptionLog = e.GenerateLog();
+            return msg + (string.IsNullOrEmpty(msg) || string.IsNullOrEmpty(exceptionLog) ? string.Empty : "\n\n") + exceptionLog;
         }
     }
 }

@@ -83,17 +83,17 @@ namespace BRANOLIO.Util.Pooling
         /// </summary>
         public virtual PooledObject<GameObject> Spawn(Object parent, Vector3 position, Quaternion rotation, Vector3 scale, bool localSpace = true)
         {
-            var g = _pool.GetObject();
+            var pooledObject = _pool.GetObject();
             // Only a non-null wrapper that reports Active is placed and shown. Anything else is
             // returned as is.
-            if (g != null && g.Active)
+            if (pooledObject != null && pooledObject.Active)
             {
                 // Placement comes before SetActive, so the object becomes visible already at its
                 // spawn transform.
-                g.Data.SetTransform(parent, position, rotation, scale, localSpace);
-                g.Data.SetActive(true);
+                pooledObject.Data.SetTransform(parent, position, rotation, scale, localSpace);
+                pooledObject.Data.SetActive(true);
             }
-            return g;
+            return pooledObject;
         }
 
         /// <summary>
