@@ -56,7 +56,7 @@ public abstract class MonoBehaviourSingleton<T> : MonoBehaviour
 		if (_instance != null)
 		{
 			_instance.OnExit();
-			_instance = (T)null;
+			_instance = null;
 		}
 	}
 

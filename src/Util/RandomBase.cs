@@ -119,7 +119,7 @@ namespace BRANOLIO.Util {
         // Dividing by 2^64 as a double maps the draw into [0,1], but a double keeps 53 bits, so
         // draws near ulong.MaxValue (ulong.MaxValue itself, for one) round to exactly 1.0. The
         // loop draws again until the value is below 1.
-        returnValue = NextUnsignedLong() / ( ulong.MaxValue + (double) 1 );
+        returnValue = NextUnsignedLong() / ( ulong.MaxValue + 1d );
       } while ( returnValue >= 1d );
       return returnValue;
     }

@@ -19,12 +19,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		{
 			add
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnUpdate += value;
 			}
 			remove
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnUpdate -= value;
 			}
 		}
@@ -33,12 +33,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		{
 			add
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnFixedUpdate += value;
 			}
 			remove
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnFixedUpdate -= value;
 			}
 		}
@@ -47,12 +47,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		{
 			add
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnLateUpdate += value;
 			}
 			remove
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnLateUpdate -= value;
 			}
 		}
@@ -61,12 +61,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		{
 			add
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnLevelWasLoadedEvent += value;
 			}
 			remove
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnLevelWasLoadedEvent -= value;
 			}
 		}
@@ -75,12 +75,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		{
 			add
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnApplicationFocusEvent += value;
 			}
 			remove
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnApplicationFocusEvent -= value;
 			}
 		}
@@ -89,12 +89,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		{
 			add
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnApplicationPauseEvent += value;
 			}
 			remove
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnApplicationPauseEvent -= value;
 			}
 		}
@@ -103,12 +103,12 @@ namespace BRANOLIO.Extensions.UnityEngine
 		{
 			add
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnApplicationQuitEvent += value;
 			}
 			remove
 			{
-				MonoBehaviourExtensions inst = MonoBehaviourExtensions.Instance;
+				_ = MonoBehaviourExtensions.Instance;
 				_OnApplicationQuitEvent -= value;
 			}
 		}

@@ -133,8 +133,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 			float d = -(2.0f * far * near) / (far - near);
 			float e = -1.0f;
 
-			Matrix4x4 m;
-			m = new Matrix4x4();
+			Matrix4x4 m = new Matrix4x4();
 
 			m[0, 0] = x;    m[0, 1] = 0.0f; m[0, 2] = a;     m[0, 3] = 0.0f;
 			m[1, 0] = 0.0f; m[1, 1] = y;    m[1, 2] = b;     m[1, 3] = 0.0f;

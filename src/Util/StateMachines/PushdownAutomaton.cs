@@ -27,8 +27,7 @@ namespace BRANOLIO.Util.StateMachines
             //If the transition is different than "None".
             if (transition.TransitionType != PushdownAutomatonTransitionType.None)
             {
-                int statesCount;
-                statesCount = _states.Count;
+                int statesCount = _states.Count;
 
                 //If the transition is "Pop" and there aren't states in the stack.
                 if (transition.TransitionType == PushdownAutomatonTransitionType.Pop && statesCount == 0)
@@ -61,8 +60,7 @@ namespace BRANOLIO.Util.StateMachines
 
                 //Execute the "OnEnter" method from the next state,
                 //and check if another transition is needed.
-                PushdownAutomatonTransition newTransition;
-                newTransition = _states.Count > 0 ? _states.Peek().OnEnter() : null;
+                PushdownAutomatonTransition newTransition = _states.Count > 0 ? _states.Peek().OnEnter() : null;
 
                 if (newTransition != null)
                 {
@@ -81,8 +79,7 @@ namespace BRANOLIO.Util.StateMachines
 
         public virtual void Update(float deltaTime)
         {
-            PushdownAutomatonTransition transition;
-            transition = _states.Peek().OnUpdate(deltaTime);
+            PushdownAutomatonTransition transition = _states.Peek().OnUpdate(deltaTime);
 
             if (transition != null)
             {
