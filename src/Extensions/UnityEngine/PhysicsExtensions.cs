@@ -19,7 +19,7 @@ namespace BRANOLIO.Extensions.UnityEngine
             return GRAVITATIONAL_CONSTANT * mass1 * mass2 / (distance * distance);
         }
 
-        //! Distance directions
+        //! Distance conversions
 
         public static readonly float Meters_To_Yottameters = 0.000000000000000000000001f;
         public static readonly float Meters_To_Zettameters = 0.000000000000000000001f;
@@ -81,7 +81,7 @@ namespace BRANOLIO.Extensions.UnityEngine
         public static readonly float Meters_To_Miles = 1f / Miles_To_Meters;
 
 
-        //! Matter directions
+        //! Mass conversions
 
 
         public static readonly float Kilograms_To_Yottagrams = 0.000000000000000000001f;

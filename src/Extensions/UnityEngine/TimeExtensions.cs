@@ -27,11 +27,12 @@ namespace BRANOLIO.Extensions.UnityEngine {
             if (!DateTime.TryParseExact(time, format.Replace('f', 'F'), CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedTime))
                 return float.NaN;
             return (parsedTime.Hour * 3600) + (parsedTime.Minute * 60) + parsedTime.Second + (parsedTime.Millisecond / 1000.0f);
-        }/// <summary>
-         ///  Formats the time to an approximated miliseconds format.
-         /// </summary>
-         /// <param name = "time">Given amount of seconds.</param>
-         /// <returns>Formatted time.</returns>
+        }
+        /// <summary>
+        ///  Formats the time to an approximated miliseconds format.
+        /// </summary>
+        /// <param name = "time">Given amount of seconds.</param>
+        /// <returns>Formatted time.</returns>
         public static String ToString(float time) {
             return ToString(time, true);
         }

@@ -11,7 +11,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 	{
 		#region Fields
 		public static int AllLayers = -1;
-		public static LayerMask All = LayerMaskExtensions.Parse(-1);
+		public static LayerMask All = LayerMaskExtensions.Parse(AllLayers);
 		public static int None = 0;
 		#endregion
 		
