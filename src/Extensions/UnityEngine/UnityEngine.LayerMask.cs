@@ -86,7 +86,7 @@ namespace BRANOLIO.Extensions.UnityEngine
 		public static LayerMask Parse(string layerName)
 		{
 			int layer = LayerMask.NameToLayer(layerName);
-			return layer < 0 ? (LayerMask) 0 : LayerMaskExtensions.Parse(layer);
+			return layer < 0 ? (LayerMask) LayerMaskExtensions.None : LayerMaskExtensions.Parse(layer);
 		}
 
 		/// <summary>
